@@ -14,8 +14,7 @@ public class MovingCar : MonoBehaviour {
 		endMarker2 			 = GameObject.FindGameObjectWithTag ("Point2").transform;
 		startTime            = Time.time;  
 		journeyLength        = Vector3.Distance(transform.position, endMarker.position);
-		// The integer overload excludes the top value, so speed is always 2.
-		speed				 = Random.Range (2, 3);
+		speed				 = Random.Range (2f, 3f);
 	}
 	
 	// Update is called once per frame

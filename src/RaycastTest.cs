@@ -21,17 +21,15 @@ public class RaycastTest : MonoBehaviour {
 			Physics.Raycast (gameObject.transform.position, landingPlacesPositions[i].transform.position - gameObject.transform.position, out rHVertical, Mathf.Infinity,cameraMask);
 			if (i == 0) {
 				debugLand1.text = "Landing 1: " + rHVertical.distance;
-				// DrawRay takes a direction, so passing the hit point draws from the origin by
-				// that vector, not to the point.
-				Debug.DrawRay (gameObject.transform.position, rHVertical.point, Color.blue);
+				Debug.DrawRay (gameObject.transform.position, rHVertical.point - gameObject.transform.position, Color.blue);
 			}
 			if (i == 1) {
 				debugLand2.text = "Landing 2: " + rHVertical.distance;
-				Debug.DrawRay (gameObject.transform.position, rHVertical.point, Color.red);
+				Debug.DrawRay (gameObject.transform.position, rHVertical.point - gameObject.transform.position, Color.red);
 			}
 			if (i == 2) {
 				debugLand3.text = "Landing 3: " + rHVertical.distance;
-				Debug.DrawRay (gameObject.transform.position, rHVertical.point, Color.green);
+				Debug.DrawRay (gameObject.transform.position, rHVertical.point - gameObject.transform.position, Color.green);
 			}
 		}
 	}
