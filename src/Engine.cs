@@ -176,7 +176,7 @@ public class Engine : MonoBehaviour {
 		}
 
 		Vector3 	position 			= new Vector3(-4760f, 0f, 0f);
-		Quaternion 	rotation 			= new Quaternion (0,0,0,0);
+		Quaternion 	rotation 			= Quaternion.identity;
 		// Cities must be updated after RandomLandingPlaces so their texts copy this round's
 		// multipliers.
 		if (cityLeft == null) cityLeft 		= Instantiate (Resources.Load ("City"), position, rotation) as GameObject;

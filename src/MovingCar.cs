@@ -7,7 +7,7 @@ public class MovingCar : MonoBehaviour {
 	private float journeyLength;
 	public float speed = 2.0f;
 	private Vector3 pos = new Vector3 (-440f,-93f,260f);
-	private Quaternion rot = new Quaternion (0,0,0,0);
+	private Quaternion rot = Quaternion.identity;
 	// Use this for initialization
 	void Start () {
 		endMarker 			 = GameObject.FindGameObjectWithTag ("Point1").transform;
@@ -30,6 +30,7 @@ public class MovingCar : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if (other.name == "Reference1") {
 			endMarker = endMarker2;
+			startTime = Time.time;
 			journeyLength = Vector3.Distance(transform.position, endMarker.position);
 		}
 		// Replaces itself with one of three random sedan prefabs at the start point under the same

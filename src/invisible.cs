@@ -16,7 +16,7 @@ public class invisible : MonoBehaviour {
 	private float countdown = 4;
 	// Use this for initialization
 	void Start () {
-		// Added to the static list but never removed, so destroyed instances stay listed.
+		// Listed until destroyed.
 		invisibleList.Add (this);
 		txt = gameObject.GetComponentInChildren<Text> ();
 		if( txt == null ){
@@ -48,5 +48,9 @@ public class invisible : MonoBehaviour {
 	/// </summary>
 	public void Restart() {
 		countdown = 2.5f;
+	}
+
+	void OnDestroy () {
+		invisibleList.Remove (this);
 	}
 }

@@ -233,7 +233,10 @@ public class GameTests : SceneTest {
 	public void CarTurnsAtReference1AndIsReplacedAtReference2 () {
 		GameObject first = GameObject.Find ("SM_Veh_Car_Sedan_01");
 		first.name = "First car";
-		for (int i = 0; i < 1500 && first.transform.position.z < 300; i++) Frames (1);
+		for (int i = 0; i < 1500 && first.transform.position.z <= 260; i++) Frames (1);
+		int secondLeg = 0;
+		for (; secondLeg < 1500 && first.transform.position.z < 300; secondLeg++) Frames (1);
+		Assert.InRange (secondLeg, 30, 300);		// the new leg starts slowly, not at full speed
 		Assert.InRange (first.transform.position.x, 420f, 441f);
 		for (int i = 0; i < 1500 && GameObject.Find ("First car") != null; i++) Frames (1);
 		Assert.Null (GameObject.Find ("First car"));

@@ -13,13 +13,12 @@ namespace UnityEngine {
 			return Instantiate (original, position, rotation, null);
 		}
 
-		/// <summary>A fresh copy of a prefab from Resources.Load; a zero rotation counts as none.</summary>
+		/// <summary>A fresh copy of a prefab from Resources.Load.</summary>
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation, Transform parent) {
 			GameObject copy = ((Prefab) original).build ();
 			copy.transform.parent = parent;
 			copy.transform.position = position;
-			bool zero = rotation.x == 0 && rotation.y == 0 && rotation.z == 0 && rotation.w == 0;
-			copy.transform.rotation = zero ? Quaternion.identity : rotation;
+			copy.transform.rotation = rotation;
 			return copy;
 		}
 

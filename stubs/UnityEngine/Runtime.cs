@@ -135,11 +135,12 @@ namespace UnityEngine {
 			EndOfFrame ();
 		}
 
-		/// <summary>Carries out the frame's destroys and scene load; the host calls it alone to load its first scene.</summary>
+		/// <summary>Carries out the frame's destroys and scene load, with OnDestroy; the host calls it alone to load its first scene.</summary>
 		public static void EndOfFrame () {
 			foreach (GameObject gameObject in destroyed) Remove (gameObject);
 			destroyed.Clear ();
 			if (SceneManager.pending < 0) return;
+			foreach (GameObject gameObject in GameObject.all.ToArray ()) Send (gameObject, "OnDestroy", null);
 			GameObject.all.Clear ();
 			routines.Clear ();
 			Physics.Clear ();
@@ -149,6 +150,7 @@ namespace UnityEngine {
 		}
 
 		static void Remove (GameObject gameObject) {
+			Send (gameObject, "OnDestroy", null);
 			GameObject.all.Remove (gameObject);
 			routines.RemoveAll (routine => routine.owner.gameObject == gameObject);
 			foreach (Transform child in gameObject.transform.children.ToArray ()) Remove (child.gameObject);
