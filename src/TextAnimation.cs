@@ -69,7 +69,7 @@ public class TextAnimation : MonoBehaviour {
 	/// Used by city copies; when inGame is false the old value is kept and only the text is hidden.
 	/// </summary>
 	public void setPointValue(int pointValue, bool inGame) {
-		if (textObject == null) { textObject = textObject = gameObject.GetComponent<Text>();}
+		if (textObject == null) { textObject = gameObject.GetComponent<Text>();}
 		textObject.enabled = inGame;
 		if (inGame) {
 			this.pointValue = pointValue;
