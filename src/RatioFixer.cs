@@ -10,8 +10,8 @@ public class RatioFixer : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		float idealRatio1 = (float) Screen.height / (float) Screen.width;
-		float idealWidth  = idealRatio1 * workWidth;
+		float idealRatio  = (float) Screen.height / (float) Screen.width;
+		float idealWidth  = idealRatio * workWidth;
 		float ratioFix	  = idealWidth / workHeight;
 		if (ratioFix > 1.34f) { ratioFix = 1.34f; }
 		transform.localScale = new Vector3 (1, ratioFix, 1);
