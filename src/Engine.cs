@@ -116,7 +116,7 @@ public class Engine : MonoBehaviour {
 			referenceSphere.transform.position = lander.transform.position;
 			// The sphere is moved onto the lander first so the rays below start from the lander's
 			// current position.
-			distanceFromLanding = LandingPlacesAreFar ();
+			distanceFromLanding = DistanceFromLanding ();
 			SetCameraOrthographic (distanceFromLanding);
 		}
 	}
@@ -132,7 +132,7 @@ public class Engine : MonoBehaviour {
 	/// Returns the shortest ray distance to any in-game platform; a ray that misses reports 0,
 	/// which counts as closest.
 	/// </summary>
-	float LandingPlacesAreFar () {
+	float DistanceFromLanding () {
 		float smallerDistance = float.MaxValue;
 		for (int i = 0; i < landingPlacesPositions.Length; i++) {
 			Physics.Raycast (referenceSphere.transform.position, landingPlacesPositions [i] - referenceSphere.transform.position, out rHVertical, Mathf.Infinity, cameraMask);
@@ -227,16 +227,16 @@ public class Engine : MonoBehaviour {
 	/// Bands by distance: 300 or more gives size 350, 200 to 300 gives 300, 100 to 200 gives 200,
 	/// below 100 gives 100; the banner shows only within 200.
 	/// </summary>
-	void SetCameraOrthographic(float _altitude) {
+	void SetCameraOrthographic(float _distance) {
 		if (!landing) {
-			if (_altitude >= cameraClose3) {
+			if (_distance >= cameraClose3) {
 				AdjustCamera (cameraSize4);	
 				if (admobController != null) {
 					admobController.HideBanner ();
 				}
-			} else if (_altitude >= cameraClose2) {
+			} else if (_distance >= cameraClose2) {
 				AdjustCamera (cameraSize3);
-			}else if (_altitude >= cameraClose1) {
+			}else if (_distance >= cameraClose1) {
 				AdjustCamera (cameraSize2);
 				if (admobController != null) { admobController.ShowBanner ();}
 			} else {
